@@ -22,6 +22,7 @@ namespace Backgammon
 			Player2Board = StartPosition();
 			Dice = new List<int>();
 			Actions = new List<BackgammonAction>();
+			DoublingCubeValue = 1;
 		}
 
 		/// <summary>
@@ -53,6 +54,21 @@ namespace Backgammon
 		/// Gets or sets the reason why this game has ended.
 		/// </summary>
 		public BackgammonGameEndedReason GameEndedReason { get; set; }
+
+		/// <summary>
+		/// Gets or sets the value of the doubling cube: 1, 2, 4, ...
+		/// </summary>
+		public int DoublingCubeValue { get; set; }
+
+		/// <summary>
+		/// Gets or sets which player holds the doubling cube: 1 or 2, or 0 while it is in the middle.
+		/// </summary>
+		public int DoublingCubeOwner { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the player whose turn it is has offered the doubling cube and the other player has not answered yet.
+		/// </summary>
+		public bool IsDoublingCubeOffered { get; set; }
 
 		/// <summary>
 		/// Gets whether this game has started.
@@ -96,6 +112,8 @@ namespace Backgammon
 		public BackgammonRollDiceAction Roll()
 		{
 			CheckInPlay();
+			if (IsDoublingCubeOffered)
+				throw new DoublingCubeAlreadyOfferedException();
 			if (Dice.Count > 0)
 				throw new DiceAlreadyRolledException();
 			var roll = new BackgammonRoll(RollDie(), RollDie());
@@ -113,6 +131,8 @@ namespace Backgammon
 		public BackgammonMoveAction Move(BackgammonMove move)
 		{
 			CheckInPlay();
+			if (IsDoublingCubeOffered)
+				throw new DoublingCubeAlreadyOfferedException();
 			if (Dice.Count == 0)
 				throw new DiceNotRolledException();
 			if (!IsLegal(move))
@@ -167,6 +187,46 @@ namespace Backgammon
 		}
 
 		/// <summary>
+		/// Offers the doubling cube to the other player, before the player whose turn it is rolls.
+		/// </summary>
+		/// <returns>A <see cref="BackgammonOfferDoublingCubeAction"/>.</returns>
+		public BackgammonOfferDoublingCubeAction OfferDoublingCube()
+		{
+			CheckInPlay();
+			if (DoublingCubeOwner != 0 && DoublingCubeOwner != PlayerTurn)
+				throw new PlayerDoesNotControlDoublingCubeException();
+			if (Dice.Count > 0)
+				throw new DiceAlreadyRolledException();
+			if (IsDoublingCubeOffered)
+				throw new DoublingCubeAlreadyOfferedException();
+			IsDoublingCubeOffered = true;
+			return Record(new BackgammonOfferDoublingCubeAction(PlayerTurn));
+		}
+
+		/// <summary>
+		/// Accepts the offered doubling cube for the other player: its value doubles and he holds it, and the player who offered it goes on with his turn.
+		/// </summary>
+		/// <returns>A <see cref="BackgammonAcceptDoublingCubeAction"/>.</returns>
+		public BackgammonAcceptDoublingCubeAction AcceptDoublingCube()
+		{
+			TakeOffer();
+			DoublingCubeValue *= 2;
+			DoublingCubeOwner = Opponent;
+			return Record(new BackgammonAcceptDoublingCubeAction(Opponent));
+		}
+
+		/// <summary>
+		/// Refuses the offered doubling cube for the other player, which ends the game.
+		/// </summary>
+		/// <returns>A <see cref="BackgammonRefuseDoublingCubeAction"/>.</returns>
+		public BackgammonRefuseDoublingCubeAction RefuseDoublingCube()
+		{
+			TakeOffer();
+			GameEndedReason = Opponent == 1 ? BackgammonGameEndedReason.Player1RefuseDoublingCube : BackgammonGameEndedReason.Player2RefuseDoublingCube;
+			return Record(new BackgammonRefuseDoublingCubeAction(Opponent));
+		}
+
+		/// <summary>
 		/// Returns a deep copy of this game, which shares no state with it.
 		/// </summary>
 		/// <returns>A new <see cref="BackgammonGame"/> in the same state.</returns>
@@ -211,6 +271,15 @@ namespace Backgammon
 				throw new GameNotStartedException();
 			if (HasEnded)
 				throw new GameHasEndedException();
+		}
+
+		// Checks that an offer of the doubling cube stands, and closes it for its answer.
+		private void TakeOffer()
+		{
+			CheckInPlay();
+			if (!IsDoublingCubeOffered)
+				throw new DoublingCubeNotOfferedException();
+			IsDoublingCubeOffered = false;
 		}
 
 		// Whether the player whose turn it is may make this move with the dice left.

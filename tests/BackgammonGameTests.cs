@@ -162,5 +162,43 @@ namespace Backgammon.Tests
 			Assert.Equal(json, JsonConvert.SerializeObject(game));
 			Assert.Equal(json, JsonConvert.SerializeObject(JsonConvert.DeserializeObject<BackgammonGame>(json)));
 		}
+
+		[Fact]
+		public void OfferDoublingCube_BeforeTheRollStandsUntilAnswered()
+		{
+			Assert.Throws<GameNotStartedException>(() => new BackgammonGame().OfferDoublingCube());
+			Assert.Throws<DiceAlreadyRolledException>(() => new BackgammonGame { PlayerTurn = 1, Dice = { 3, 5 } }.OfferDoublingCube());
+			var game = new BackgammonGame { PlayerTurn = 1 };
+			Assert.Throws<DoublingCubeNotOfferedException>(() => game.AcceptDoublingCube());
+			Assert.Throws<DoublingCubeNotOfferedException>(() => game.RefuseDoublingCube());
+			Assert.Equal(1, game.OfferDoublingCube().PlayerTurn);
+			Assert.Throws<DoublingCubeAlreadyOfferedException>(() => game.OfferDoublingCube());
+			Assert.Throws<DoublingCubeAlreadyOfferedException>(() => game.Roll());
+			Assert.Throws<DoublingCubeAlreadyOfferedException>(() => game.Move(new BackgammonMove(13, 10, 3)));
+		}
+
+		[Fact]
+		public void AcceptDoublingCube_DoublesItForTheOtherPlayerAndTheTurnGoesOn()
+		{
+			var game = new BackgammonGame { PlayerTurn = 1 };
+			game.OfferDoublingCube();
+			var result = BackgammonActionResult.From(game, g => g.AcceptDoublingCube());
+			Assert.Equal(2, result.Action.PlayerTurn);
+			Assert.Equal(new[] { 1, 0 }, new[] { result.Before.DoublingCubeValue, result.Before.DoublingCubeOwner });
+			var read = JsonConvert.DeserializeObject<BackgammonGame>(JsonConvert.SerializeObject(game));
+			Assert.Equal(new[] { 2, 2 }, new[] { read.DoublingCubeValue, read.DoublingCubeOwner });
+			Assert.Throws<PlayerDoesNotControlDoublingCubeException>(() => game.OfferDoublingCube());
+			Assert.Equal(1, game.Roll().PlayerTurn);
+		}
+
+		[Fact]
+		public void RefuseDoublingCube_EndsTheGameForTheRefusingPlayer()
+		{
+			var game = new BackgammonGame { PlayerTurn = 2 };
+			game.OfferDoublingCube();
+			Assert.Equal(1, game.RefuseDoublingCube().PlayerTurn);
+			Assert.Equal(BackgammonGameEndedReason.Player1RefuseDoublingCube, game.GameEndedReason);
+			Assert.Throws<GameHasEndedException>(() => game.OfferDoublingCube());
+		}
 	}
 }
