@@ -173,13 +173,14 @@ namespace Backgammon
 				throw new InvalidUndoException();
 			var move = last.Move;
 			var own = Board(PlayerTurn);
+			var other = Board(Opponent);
 			own[move.From]++;
 			if (move.To != 0)
 				own[move.To]--;
 			if (last.IsHit == true)
 			{
-				Board(Opponent)[25 - move.To]++;
-				Board(Opponent)[0]--;
+				other[25 - move.To]++;
+				other[0]--;
 			}
 			Dice.Add(move.Roll);
 			Actions.RemoveAt(Actions.Count - 1);
